@@ -395,6 +395,11 @@ public class GamePlayScript : MonoBehaviour
 
     private void StopGameObjects(bool stop)
     {
+        // Holds the active truck while paused or over, and frees it on resume.
+        foreach (GameObject car in GameObject.FindGameObjectsWithTag("Trucks"))
+        {
+            car.GetComponent<CarController>().Pause(stop);
+        }
     }
 
     private void RateUs_Button_Sure_OnClick()
@@ -716,6 +721,7 @@ public class GamePlayScript : MonoBehaviour
 
     private void button_Leaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     private Timer CreateTimer(int delay_)

@@ -1,0 +1,13 @@
+/// <summary>
+/// Asks before the level restarts.
+/// </summary>
+public class ConfirmationRestartDialog : Dialog
+{
+    public event OnClickEvent Restart_Button_Yes_OnClick;
+    public event OnClickEvent Restart_Button_No_OnClick;
+
+    public void OnGUI()
+    {
+        Ask("Restart the level?", Restart_Button_Yes_OnClick, Restart_Button_No_OnClick);
+    }
+}
