@@ -118,7 +118,7 @@ public class Level
 
     void Create()
     {
-        mainCamera = Make("Main Camera", null, new Vector3(0, 5, -10), Size(1));
+        mainCamera = Make("Main Camera", null, new Vector3(0, 20, -40), Size(1));
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
         follow = mainCamera.AddComponent<SmoothFollow>();

@@ -19,6 +19,10 @@ public class JobTests
         level.PlayIntro();
         Assert.Equal(2f, level.label.transform.position.x, 3);
         Assert.True(level.controller.isGameStart);
+        // The follow camera has come down behind and above Truck1, looking at it.
+        Assert.Equal(-10f, level.mainCamera.transform.position.z, 1);
+        Assert.Equal(5f, level.mainCamera.transform.position.y, 1);
+        Assert.True(level.mainCamera.transform.TransformDirection(Vector3.forward).y < -0.4f);
         level.Frames(110);
         Assert.Equal(2, Play.Clock().GetElapsedTime());
     }

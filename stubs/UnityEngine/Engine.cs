@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float step = 0.02f;
+        internal const float step = 0.02f;
         internal static int frame;
 
         /// <summary>
