@@ -187,8 +187,7 @@ namespace UnityEngine
         Began,
         Moved,
         Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
