@@ -27,6 +27,7 @@ public class iTween : MonoBehaviour
     Hashtable args;
     float delay, duration, elapsed, from, to;
     bool begun;
+    EaseType ease;
     Vector3 startPosition;
     Quaternion startRotation;
 
@@ -87,6 +88,8 @@ public class iTween : MonoBehaviour
         this.args = args;
         duration = Number(args, "time", 1);
         to = Number(args, kind == "fade" ? "alpha" : "x", 0);
+        object easeType = args["easetype"];
+        ease = easeType == null ? EaseType.linear : (EaseType)Enum.Parse(typeof(EaseType), easeType.ToString());
     }
 
     static float Number(Hashtable args, string key, float absent)
@@ -161,8 +164,6 @@ public class iTween : MonoBehaviour
 
     float Ease(float t)
     {
-        object easeType = args["easetype"];
-        EaseType ease = easeType == null ? EaseType.linear : (EaseType)Enum.Parse(typeof(EaseType), easeType.ToString());
         if (ease == EaseType.easeOutBack)
         {
             const float s = 1.70158f;
