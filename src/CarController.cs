@@ -290,8 +290,8 @@ public class CarController : MonoBehaviour
                         }
                     }
 
-                    // A second raycast on release clears gas and brake only when the release is
-                    // still over a pedal.
+                    // A second raycast on release clears gas and brake when the release is over a
+                    // pedal; a release anywhere else is handled after this block.
                     if (Input.GetMouseButtonUp(0))
                     {
                         if (Physics.Raycast(ray, out hit))
@@ -387,6 +387,13 @@ public class CarController : MonoBehaviour
                             }
                         }
                     }
+                }
+
+                // Releasing the button anywhere lets go of both pedals.
+                if (Input.GetMouseButtonUp(0))
+                {
+                    apply_brakes = false;
+                    apply_gas = false;
                 }
 
                 if (touchDown)
@@ -590,14 +597,16 @@ public class CarController : MonoBehaviour
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
 
-            // While braking, the rear motor torque is zeroed so brake and drive never act together
-            // on those wheels.
+            // While braking, the motor torque is zeroed so brake and drive never act together on
+            // any wheel.
             if (brake > 0.0f)
             {
                 GetCollider(0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
             }
@@ -676,6 +685,8 @@ public class CarController : MonoBehaviour
         GetCollider(1).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(2).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(3).brakeTorque = rigidbody.mass * 0.9f;
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
 
@@ -688,8 +699,8 @@ public class CarController : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        // Any tagged "Collider" contact ends the game once, playing the crash sound; hits on
-        // "Terrain" only reset the collision timer.
+        // Any tagged "Collider" contact ends the game once, playing the crash sound, unless the
+        // level is already completed; hits on "Terrain" only reset the collision timer.
         if (isCollisionEnable && collision.collider.tag != "Terrain")
         {
             for (int i = 0; i < collision.contacts.Length; i++)
@@ -697,7 +708,7 @@ public class CarController : MonoBehaviour
                 ContactPoint contact = collision.contacts[i];
                 if (contact.thisCollider.tag == "Collider" || contact.otherCollider.tag == "Collider")
                 {
-                    if (!iscollided)
+                    if (!iscollided && !GamePlayScript.gameCompleted)
                     {
                         GameObject tempGameObject = GameObject.FindGameObjectWithTag("GamePlay");
                         GamePlayScript tempScriptHandle = tempGameObject.GetComponent<GamePlayScript>();

@@ -93,6 +93,7 @@ public class CarHandling : MonoBehaviour
                             Debug.Log("collided to terrain");
                             collided = true;
                             GameObject.Find("Main Camera").SendMessage("SetGameOverWithCrash",1);
+                            break;
                         }
                     
                     }

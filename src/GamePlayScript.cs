@@ -335,8 +335,9 @@ public class GamePlayScript : MonoBehaviour
 
     private void MainMenu_Button_Pause_OnClick()
     {
-        // Pausing is ignored during the intro animation, before f2 has started the game.
-        if (isGameStarted)
+        // Pausing is ignored during the intro animation, before f2 has started the game, and once
+        // the game-over panel shows.
+        if (isGameStarted && !GameOverDialogue.activeSelf)
         {
             Rotation.stopsteer = false;
             Play_ButtonClickSound();
@@ -678,6 +679,7 @@ public class GamePlayScript : MonoBehaviour
             truck.GetComponent<CarController>().enabled = true;
             truck.GetComponent<CarController>().isGameStarted(true);
             truck.gameObject.tag = "Trucks";
+            selectedCar = truck;
             GameObject.Find("Truck1").SetActive(false);
             activeTruck = true;
         }

@@ -68,8 +68,8 @@ public class cartScript : MonoBehaviour
 			rotation = Quaternion.LookRotation(temp.position - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2f);
 
-			// The step is per frame, not scaled by deltaTime, so speed depends on frame rate.
-			transform.position += f* speed;
+			// The step is scaled by deltaTime, so speed is in units per second.
+			transform.position += f* speed * Time.deltaTime;
 			Debug.Log(speed);
 		}
 	}

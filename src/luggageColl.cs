@@ -55,6 +55,7 @@ public class luggageColl : MonoBehaviour {
 					GamePlayScript sc = gamePlayObj.GetComponent<GamePlayScript>();
 					gamePlayObj.SendMessage ("SetGameOverWithCrash", 1);
 					collided = true;	
+					break;
 				}
 			}
 		}

@@ -128,6 +128,10 @@ public class JobTests
         level.Frames(55);
         Assert.False(level.truck.rigidbody.isKinematic);
         Assert.Same(level.truck.transform, level.follow.target);
+        // A crash now stops the truck in control, not the Truck1 it replaced.
+        Level.Touch(level.truck, "OnCollisionEnter", Play.Wheel(level, 0), Play.Tagged("Collider"));
+        Assert.False(level.truckController.isGameStart);
+        Assert.False(level.truckController.carIdle_audio.isPlaying);
     }
 
     [Fact]
@@ -167,6 +171,11 @@ public class JobTests
         Assert.Equal("1330", level.cashshow.GetComponent<TextMesh>().text);
         Assert.Equal("10 sec", level.timeshow.GetComponent<TextMesh>().text);
         Assert.Equal(900f, Play.Wheel(level, 0).brakeTorque);
+        // A hit after parking doesn't turn the finished level into a crash.
+        Level.Touch(level.truck1, "OnCollisionEnter", level.loader.GetComponent<Collider>(), Play.Tagged("Collider"));
+        level.Frames(11);
+        Assert.Equal("Completed", Play.Panel(level));
+        Assert.Equal(1330, PlayerPrefs.GetInt("cash_level0"));
     }
 
     [Fact]
@@ -212,6 +221,15 @@ public class JobTests
         Input.keysHeld.Clear();
         level.Frames(1);
         Assert.Contains("[Resume]", GUI.drawn);
+        // Once the game is over, the back key opens no pause that would freeze the next scene.
+        Play.ClickGui(400, 155);
+        Level.Touch(level.truck1, "OnCollisionEnter", level.loader.GetComponent<Collider>(), Play.Tagged("Collider"));
+        Input.keysHeld.Add(KeyCode.Escape);
+        level.Frames(1);
+        Input.keysHeld.Clear();
+        level.Frames(1);
+        Assert.DoesNotContain("[Resume]", GUI.drawn);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -389,8 +407,8 @@ public class JobTests
 
         Engine.PlayFrame();
         Assert.True(horse.animation.IsPlaying("Horse_Run"));
-        Assert.Equal(1.5f, Step(horse.gameObject), 3);
-        Assert.Equal(1.7f, Step(cart), 3);
+        Assert.Equal(1.5f * Time.deltaTime, Step(horse.gameObject), 4);
+        Assert.Equal(1.7f * Time.deltaTime, Step(cart), 4);
         Assert.Equal(0.55f, Step(driven), 3);
         Assert.Equal(7f * 4, 2 * Math.Asin(cartRoute.Tyres[0].localRotation.x) * 180 / Math.PI, 1);
         for (int i = 0; i < 3; i++)

@@ -192,6 +192,15 @@ public class RuleTests
         Touches(On(level, level.gas, TouchPhase.Stationary), On(level, level.gearlevel, TouchPhase.Began));
         Assert.True(level.gearlevel.animation.IsPlaying("GearDownAnimation"));
         Assert.Equal(-300f, Play.Wheel(level, 1).motorTorque);
+        // Past the top pitch the gas stays on; a brake with another finger cuts all four wheels.
+        for (int i = 0; i < 45; i++)
+        {
+            Touches(On(level, level.gas, TouchPhase.Stationary));
+        }
+        Touches(On(level, level.gas, TouchPhase.Stationary), On(level, level.breakpad, TouchPhase.Began));
+        Assert.Equal(70f, Play.Wheel(level, 0).brakeTorque, 3);
+        Assert.Equal(0f, Play.Wheel(level, 0).motorTorque);
+        Assert.Equal(0f, Play.Wheel(level, 1).motorTorque);
         Touches();
         Assert.Equal(0f, Play.Wheel(level, 2).motorTorque);
         Touches(On(level, level.breakpad, TouchPhase.Began));
@@ -247,10 +256,10 @@ public class RuleTests
         Assert.Equal(0f, JobTests.Step(horse.gameObject));
         Play.Frames(2);
         Assert.True(horse.animation.IsPlaying("Horse_Walk"));
-        Assert.Equal(0.55f, JobTests.Step(horse.gameObject), 3);
+        Assert.Equal(0.55f * Time.deltaTime, JobTests.Step(horse.gameObject), 4);
         horse.SendMessage("OnTriggerEnter", null);
         horse.SendMessage("OnTriggerEnter", null);
         Assert.True(horse.animation.IsPlaying("Horse_Run"));
-        Assert.Equal(1.5f, JobTests.Step(horse.gameObject), 3);
+        Assert.Equal(1.5f * Time.deltaTime, JobTests.Step(horse.gameObject), 4);
     }
 }
