@@ -113,7 +113,7 @@ public class CarHandling : MonoBehaviour
                     Checkwhichisfirst();
                     // Parenting comes before the local position is set, so the offsets below are
                     // relative to the trailer.
-                    gameObject.transform.parent = trailer.gameObject.transform;
+                    gameObject.transform.parent = trailer.transform;
                     IsParked = true;
                     PlayerPrefs.SetInt("Cars", carloaded);
                     carpark = true;

@@ -91,7 +91,7 @@ public class GamePlayScript : MonoBehaviour
         // The level number comes from the scene index. Every table and saved key below depends on
         // the build order of the scenes.
         level = Application.loadedLevel;
-        smoothFollowScript = (SmoothFollow)gameObject.gameObject.GetComponent("SmoothFollow");
+        smoothFollowScript = (SmoothFollow)gameObject.GetComponent("SmoothFollow");
         Carz[1].SetActive(false);
         label = GameObject.Find("Label");
         GUITexture texture = (GUITexture)label.GetComponent(typeof(GUITexture));
@@ -112,7 +112,7 @@ public class GamePlayScript : MonoBehaviour
         sound_touch = (AudioClip)Resources.Load("Sounds/click", typeof(AudioClip));
         sound_crash = (AudioClip)Resources.Load("Sounds/crash", typeof(AudioClip));
         sound_coinMixer = (AudioClip)Resources.Load("Sounds/coins_mixdown5", typeof(AudioClip));
-        gameObject.gameObject.AddComponent(typeof(AudioSource));
+        gameObject.AddComponent(typeof(AudioSource));
         GetComponent<AudioSource>().rolloffMode = AudioRolloffMode.Linear;
         cars_array = new ArrayList();
         totalcash = PlayerPrefs.GetInt("score", 0);
@@ -170,7 +170,7 @@ public class GamePlayScript : MonoBehaviour
         skin_font = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Menu", typeof(GUISkin));
 
         ResetGame();
-        gameObject.gameObject.tag = "GamePlay";
+        gameObject.tag = "GamePlay";
 
         // The level name label slides in first, then f1 slides it out after 2 s, then f2 starts
         // the clock. The timer does not count during this intro.
@@ -178,7 +178,7 @@ public class GamePlayScript : MonoBehaviour
                 "easetype", "easeInOutBack",
                 "loopType", "none",
                 "oncomplete", "f1",
-                "oncompletetarget", gameObject.gameObject)
+                "oncompletetarget", gameObject)
         );
 
         skin_font.label.fontSize = (int)Utils.getY(20);
@@ -190,7 +190,7 @@ public class GamePlayScript : MonoBehaviour
                 "easetype", "easeInOutBack",
                 "delay", 2f,
                 "oncomplete", "f2",
-                "oncompletetarget", gameObject.gameObject)
+                "oncompletetarget", gameObject)
         );
         audio.PlayOneShot(sound_ignition);
         // Steering stays blocked until f2 tells the truck that the game has started.
@@ -419,7 +419,7 @@ public class GamePlayScript : MonoBehaviour
         Cashshow.SetActive(true);
         GameOverDialogue.transform.GetChild(0).gameObject.SetActive(true);
         GameOverDialogue.transform.GetChild(2).gameObject.SetActive(true);
-        GameOverDialogue.transform.GetChild(2).transform.localPosition = new Vector3(1.1f, -1.163354f, -0.01385f);
+        GameOverDialogue.transform.GetChild(2).localPosition = new Vector3(1.1f, -1.163354f, -0.01385f);
         GameOverDialogue.GetComponent<SpriteRenderer>().sprite = crashed;
         Cashshow.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("Score").ToString();
         Timeshow.SetActive(true);
@@ -481,8 +481,8 @@ public class GamePlayScript : MonoBehaviour
                 crashPlayed = true;
             }
             StopGameObjects(true);
-            iTween.ShakeRotation(gameObject.gameObject, iTween.Hash(new object[] { "x", 1f, "y", 1f, "time", 1f }));
-            iTween.ShakePosition(gameObject.gameObject, iTween.Hash(new object[] { "x", 0.1f, "y", 0.1f, "time", 0.5f }));
+            iTween.ShakeRotation(gameObject, iTween.Hash(new object[] { "x", 1f, "y", 1f, "time", 1f }));
+            iTween.ShakePosition(gameObject, iTween.Hash(new object[] { "x", 0.1f, "y", 0.1f, "time", 0.5f }));
             selectedCar.GetComponent("CarController").SendMessage("isGameStarted", false);
             // The wait coroutine fills in the crash dialog after 0.2 s. WaitForSeconds uses scaled
             // time, so it would not finish while Time.timeScale is 0.
@@ -511,7 +511,7 @@ public class GamePlayScript : MonoBehaviour
             }
             else
             {
-                GameOverDialogue.transform.GetChild(2).transform.localPosition = new Vector3(1.1f, -1.163354f, -0.01385f);
+                GameOverDialogue.transform.GetChild(2).localPosition = new Vector3(1.1f, -1.163354f, -0.01385f);
             }
 
             // The cash awarded is ten times the formula, so the example run above adds 2200. This
@@ -633,7 +633,7 @@ public class GamePlayScript : MonoBehaviour
             GameOverDialogue.GetComponent<SpriteRenderer>().sprite = timeup;
             GameOverDialogue.transform.GetChild(0).gameObject.SetActive(true);
             GameOverDialogue.transform.GetChild(2).gameObject.SetActive(true);
-            GameOverDialogue.transform.GetChild(2).transform.localPosition = new Vector3(1.1f, -0.542648f, -0.01385f);
+            GameOverDialogue.transform.GetChild(2).localPosition = new Vector3(1.1f, -0.542648f, -0.01385f);
             PlayerPrefs.SetInt("cash_level" + (Application.loadedLevel - 4), 0);
             PlayerPrefs.Save();
             audio.PlayOneShot(sound_fail);
@@ -678,7 +678,7 @@ public class GamePlayScript : MonoBehaviour
             StartCoroutine("waitfortruck");
             truck.GetComponent<CarController>().enabled = true;
             truck.GetComponent<CarController>().isGameStarted(true);
-            truck.gameObject.tag = "Trucks";
+            truck.tag = "Trucks";
             selectedCar = truck;
             GameObject.Find("Truck1").SetActive(false);
             activeTruck = true;
