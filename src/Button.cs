@@ -18,7 +18,7 @@ public class Button : MonoBehaviour
     void Start()
     {
         Screen.orientation = ScreenOrientation.Landscape;
-        render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+        render = gameObject.GetComponent<SpriteRenderer>();
         if (render != null)
         {
         }

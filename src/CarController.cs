@@ -155,7 +155,7 @@ public class CarController : MonoBehaviour
         // Steering divider comes from the saved "steer" setting, default 15, so the default is 270
         // / 15 = 18.
         divider = 270f / PlayerPrefs.GetInt("steer", 15);
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
         sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
         handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
         carIdle_audio = gameObject.AddComponent<AudioSource>();
@@ -591,7 +591,7 @@ public class CarController : MonoBehaviour
                 brake = rigidbody.mass * 0.07f;
             }
 
-            power = power * enginePower * 1;
+            power = power * enginePower;
             // Wheels 0 and 1 steer; wheels 2 and 3 are always driven, and 0 and 1 only with
             // four-wheel drive.
             GetCollider(0).steerAngle = steer;

@@ -448,7 +448,7 @@ public class GamePlayScript : MonoBehaviour
         // The bonus is the number of seconds under the worst time, scaled to 100 per minute. For
         // example, with a worst time of 30 and a finish in 18 s, the bonus is 12 / 60 * 100 = 20.
         // Finishing slower than the worst time makes it negative.
-        float bonus = ((float)(Level_WorstTime[Application.loadedLevel - 4] - elapsedtime) / 60f) * 100f;
+        float bonus = ((Level_WorstTime[Application.loadedLevel - 4] - elapsedtime) / 60f) * 100f;
         int carscore = PlayerPrefs.GetInt("carscore");
         int[] life_array = { 25, 50, 100, 100, 100, 100 };
         // The first five levels (index 0 to 4) get no life bonus. For later levels, life picks
@@ -481,8 +481,8 @@ public class GamePlayScript : MonoBehaviour
                 crashPlayed = true;
             }
             StopGameObjects(true);
-            iTween.ShakeRotation(gameObject, iTween.Hash(new object[] { "x", 1f, "y", 1f, "time", 1f }));
-            iTween.ShakePosition(gameObject, iTween.Hash(new object[] { "x", 0.1f, "y", 0.1f, "time", 0.5f }));
+            iTween.ShakeRotation(gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 1f));
+            iTween.ShakePosition(gameObject, iTween.Hash("x", 0.1f, "y", 0.1f, "time", 0.5f));
             selectedCar.GetComponent("CarController").SendMessage("isGameStarted", false);
             // The wait coroutine fills in the crash dialog after 0.2 s. WaitForSeconds uses scaled
             // time, so it would not finish while Time.timeScale is 0.
