@@ -711,7 +711,6 @@ public class CarController : MonoBehaviour
                     if (!iscollided && !GamePlayScript.gameCompleted)
                     {
                         GameObject tempGameObject = GameObject.FindGameObjectWithTag("GamePlay");
-                        GamePlayScript tempScriptHandle = tempGameObject.GetComponent<GamePlayScript>();
                         tempGameObject.SendMessage("SetGameOverWithCrash", 1);
                         audio.PlayOneShot(crashsound);
 

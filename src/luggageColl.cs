@@ -35,7 +35,6 @@ public class luggageColl : MonoBehaviour {
 		foreach (ContactPoint contact in coll.contacts) {
 			if (contact.thisCollider.tag == "luggage" && contact.otherCollider.tag == "terrain" && !GamePlayScript.isGameOver) {
 				GameObject gamePlayObj = GameObject.FindGameObjectWithTag("GamePlay");
-				GamePlayScript sc = gamePlayObj.GetComponent<GamePlayScript>();
 				gamePlayObj.SendMessage ("SetGameOverWithCrash", 1);
 			}
 		}
@@ -52,7 +51,6 @@ public class luggageColl : MonoBehaviour {
 				// crash.
 				if (contact.thisCollider.tag == "luggage" && contact.otherCollider.tag == "terrain" && !GamePlayScript.gameCompleted) {
 					GameObject gamePlayObj = GameObject.FindGameObjectWithTag("GamePlay");
-					GamePlayScript sc = gamePlayObj.GetComponent<GamePlayScript>();
 					gamePlayObj.SendMessage ("SetGameOverWithCrash", 1);
 					collided = true;	
 					break;
