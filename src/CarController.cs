@@ -41,7 +41,7 @@ public class CarController : MonoBehaviour
     bool reachedMaxRotation;
     bool isMouseUp;
 
-    int platform;
+    RuntimePlatform platform;
 
     RaycastHit hitt;
     public int i;
@@ -122,9 +122,9 @@ public class CarController : MonoBehaviour
         isForwardGear = true;
         apply_gas = false;
         apply_brakes = false;
-        // The platform is kept as an int; Update checks 0 and 7 for mouse input and 11 and 8 for
-        // touch resets, and uses touch for anything else.
-        platform = (int)Application.platform;
+        // Update takes mouse input in the editors, resets the pedals on Android and iPhone when no
+        // finger is down, and uses touch on anything else.
+        platform = Application.platform;
         carscript = (CarController)transform.GetComponent("CarController");
         flag = false;
         gas = GameObject.Find("Gas");
@@ -233,7 +233,7 @@ public class CarController : MonoBehaviour
             //if above condition is true it means the touch is no more clicked or hold.
             if (touchCount == 0)
             {
-                if (platform == 11 || platform == 8)
+                if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
                 {
                     power = 0;
                     brake = 0;
@@ -244,7 +244,7 @@ public class CarController : MonoBehaviour
             }
 
             touchDown = false;
-            if (platform == 0 || platform == 7)
+            if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
                 // Here we are looking for a ray cast from the camera to a collider. 

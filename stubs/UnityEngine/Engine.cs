@@ -264,7 +264,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The engine's numbers, as CarController compares them as ints.
+    /// The platforms that the scripts name, with the engine's numbers.
     /// </summary>
     public enum RuntimePlatform
     {
