@@ -3,12 +3,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of shared/JOBS.md, through the scripts as a level joins them.
+/// One test for each job that the game does, through the scripts as a level joins them.
 /// </summary>
 public class JobTests
 {
     [Fact]
-    public void Job01_LevelStart_IntroThenClock()
+    public void LevelStart_IntroThenClock()
     {
         Level level = Level.Build(4);
         level.Frames(1);
@@ -28,7 +28,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_Driving_GasBrakeAndTyres()
+    public void Driving_GasBrakeAndTyres()
     {
         Level level = Play.Started();
         level.Press(level.ScreenOf(level.gas));
@@ -49,7 +49,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_Steering_DragTurnsFrontWheelsUpToTheSavedLock()
+    public void Steering_DragTurnsFrontWheelsUpToTheSavedLock()
     {
         Level level = Level.Build(4);
         PlayerPrefs.SetInt("steer", 30);
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_LiftAndCameraButtons()
+    public void LiftAndCameraButtons()
     {
         Level level = Play.Started();
         Animation lift = level.truck1.animation;
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_LoadingCars_ParkBothThenHandControlToTruck()
+    public void LoadingCars_ParkBothThenHandControlToTruck()
     {
         Level level = Play.Started();
         Assert.Equal(3000f, level.car1.GetComponent<CarHandling>().Wc[0].brakeTorque);
@@ -135,7 +135,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_Crash_PanelAfterAFifthOfASecond()
+    public void Crash_PanelAfterAFifthOfASecond()
     {
         Level level = Play.Started();
         PlayerPrefs.SetInt("Score", 1234);
@@ -156,7 +156,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_LevelComplete_CashUnlockStarsAndTime()
+    public void LevelComplete_CashUnlockStarsAndTime()
     {
         Level level = Play.Started();
         Play.CompleteAfter(level, 10);
@@ -179,7 +179,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TimeUp_AtTheClocksDurationOnce()
+    public void TimeUp_AtTheClocksDurationOnce()
     {
         Level level = Play.Started();
         PlayerPrefs.SetInt("cash_level0", 500);
@@ -196,7 +196,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_PauseMenu_HoldsTheLevelAndResumes()
+    public void PauseMenu_HoldsTheLevelAndResumes()
     {
         Level level = Play.Started();
         level.Frames(50);
@@ -233,7 +233,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_EndOfLevelButtons()
+    public void EndOfLevelButtons()
     {
         Level level = Play.Started();
         Play.CompleteAfter(level, 5);
@@ -249,7 +249,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_SpriteButton()
+    public void SpriteButton()
     {
         Engine.Clear();
         GameObject camera = new GameObject("Main Camera");
@@ -285,7 +285,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_CameraSwitch_EachClickToggles()
+    public void CameraSwitch_EachClickToggles()
     {
         Engine.Clear();
         GameObject camera = new GameObject("Main Camera");
@@ -312,7 +312,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_BackgroundFit_CoversTheScreen()
+    public void BackgroundFit_CoversTheScreen()
     {
         Engine.Clear();
         Screen.width = 1280;
@@ -326,7 +326,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_Timer_CountsTheElapsedTime()
+    public void Timer_CountsTheElapsedTime()
     {
         Engine.Clear();
         Timer timer = new GameObject("Timer").AddComponent<Timer>();
@@ -336,7 +336,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_Utils_ScaleTheLayoutToTheScreen()
+    public void Utils_ScaleTheLayoutToTheScreen()
     {
         Engine.Clear();
         Screen.width = 1280;
@@ -393,7 +393,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_HorseAndCartRoutes()
+    public void HorseAndCartRoutes()
     {
         Engine.Clear();
         waypoints horse = Horse();
@@ -422,7 +422,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_PathsAndHurdles()
+    public void PathsAndHurdles()
     {
         Engine.Clear();
         GameObject truck = new GameObject("truck");
@@ -446,7 +446,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_WheelHelpers()
+    public void WheelHelpers()
     {
         Engine.Clear();
         GameObject car = new GameObject("Car");
@@ -464,7 +464,7 @@ public class JobTests
     [Theory]
     [InlineData(typeof(Arrowanimation))]
     [InlineData(typeof(itweenArrow))]
-    public void Job19_ArrowFadesToHalfAndLoops(Type script)
+    public void ArrowFadesToHalfAndLoops(Type script)
     {
         Engine.Clear();
         GameObject arrow = new GameObject("Arrow");
