@@ -221,12 +221,17 @@ public class Level
         return sprite;
     }
 
-    public void Frames(int count)
+    public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
             Engine.PlayFrame();
         }
+    }
+
+    public WheelCollider Wheel(int n)
+    {
+        return controller.wheels[n].GetComponent<WheelCollider>();
     }
 
     /// <summary>

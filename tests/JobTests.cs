@@ -11,9 +11,9 @@ public class JobTests
     public void LevelStart_IntroThenClock()
     {
         Level level = Level.Build(4);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.Same(level.truck1.transform, level.follow.target);
-        level.Frames(55);
+        Level.Frames(55);
         Assert.Equal(0.2f, level.label.transform.position.x, 3);
         Assert.False(level.controller.isGameStart);
         level.PlayIntro();
@@ -23,7 +23,7 @@ public class JobTests
         Assert.Equal(-10f, level.mainCamera.transform.position.z, 1);
         Assert.Equal(5f, level.mainCamera.transform.position.y, 1);
         Assert.True(level.mainCamera.transform.TransformDirection(Vector3.forward).y < -0.4f);
-        level.Frames(110);
+        Level.Frames(110);
         Assert.Equal(2, Play.Clock().GetElapsedTime());
     }
 
@@ -32,18 +32,18 @@ public class JobTests
     {
         Level level = Play.Started();
         level.Press(level.ScreenOf(level.gas));
-        level.Frames(5);
-        Assert.Equal(300f, Play.Wheel(level, 2).motorTorque);
-        Assert.Equal(300f, Play.Wheel(level, 3).motorTorque);
-        Assert.Equal(0f, Play.Wheel(level, 0).motorTorque);
+        Level.Frames(5);
+        Assert.Equal(300f, level.Wheel(2).motorTorque);
+        Assert.Equal(300f, level.Wheel(3).motorTorque);
+        Assert.Equal(0f, level.Wheel(0).motorTorque);
         Assert.True(level.controller.carIdle_audio.pitch > 1.05f);
         level.Release();
         level.Press(level.ScreenOf(level.breakpad));
-        Assert.Equal(70f, Play.Wheel(level, 3).brakeTorque, 3);
-        Assert.Equal(0f, Play.Wheel(level, 2).motorTorque);
+        Assert.Equal(70f, level.Wheel(3).brakeTorque, 3);
+        Assert.Equal(0f, level.Wheel(2).motorTorque);
         level.Release();
-        Play.Wheel(level, 2).rpm = 100;
-        level.Frames(1);
+        level.Wheel(2).rpm = 100;
+        Level.Frames(1);
         // 100 rpm for 0.02 s is 12 degrees.
         Assert.Equal(Math.Sin(6 * Math.PI / 180), level.controller.tyre[2].localRotation.x, 3);
     }
@@ -56,23 +56,23 @@ public class JobTests
         level.PlayIntro();
         level.Press(new Vector3(100, 240, 0));
         level.Press(new Vector3(190, 240, 0));
-        level.Frames(1);
-        Assert.Equal(10f, Play.Wheel(level, 0).steerAngle, 3);
-        Assert.Equal(10f, Play.Wheel(level, 1).steerAngle, 3);
-        Assert.Equal(0f, Play.Wheel(level, 2).steerAngle);
+        Level.Frames(1);
+        Assert.Equal(10f, level.Wheel(0).steerAngle, 3);
+        Assert.Equal(10f, level.Wheel(1).steerAngle, 3);
+        Assert.Equal(0f, level.Wheel(2).steerAngle);
         Assert.Equal(Math.Sin(5 * Math.PI / 180), level.controller.frdisks[0].localRotation.y, 3);
         level.Press(new Vector3(700, 240, 0));
-        level.Frames(1);
-        Assert.Equal(30f, Play.Wheel(level, 0).steerAngle, 3);
+        Level.Frames(1);
+        Assert.Equal(30f, level.Wheel(0).steerAngle, 3);
         level.Release();
-        level.Frames(1);
-        Assert.Equal(0f, Play.Wheel(level, 0).steerAngle);
+        Level.Frames(1);
+        Assert.Equal(0f, level.Wheel(0).steerAngle);
 
         Rotation.stopsteer = false;
         level.Press(new Vector3(100, 240, 0));
         level.Press(new Vector3(190, 240, 0));
-        level.Frames(1);
-        Assert.Equal(0f, Play.Wheel(level, 0).steerAngle);
+        Level.Frames(1);
+        Assert.Equal(0f, level.Wheel(0).steerAngle);
     }
 
     [Fact]
@@ -83,14 +83,14 @@ public class JobTests
         level.Click(level.up);
         Assert.True(lift.IsPlaying("up"));
         Assert.Same(level.look.transform, level.follow.target);
-        level.Frames(80);
+        Level.Frames(80);
         Assert.Same(level.truck1.transform, level.follow.target);
         level.Click(level.up);
         Assert.False(lift.isPlaying);
         level.Click(level.down);
         Assert.True(lift.IsPlaying("Down"));
         Assert.Same(level.look.transform, level.follow.target);
-        level.Frames(80);
+        Level.Frames(80);
         level.Click(level.down);
         Assert.True(lift.IsPlaying("normal"));
 
@@ -108,7 +108,7 @@ public class JobTests
         Assert.False(level.car2.activeSelf);
         Collider loader = level.loader.GetComponent<Collider>();
         Level.Touch(level.car1, "OnCollisionStay", level.car1.GetComponentsInChildren<Collider>()[0], loader);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.Equal("parked", level.car1.tag);
         Assert.Same(level.trailer.transform, level.car1.transform.parent);
         Assert.Equal(0.6286857f, level.car1.transform.localPosition.z, 4);
@@ -119,17 +119,17 @@ public class JobTests
         Assert.Equal(-0.25f, arrow.x / arrow.z, 2);
 
         Level.Touch(level.car2, "OnCollisionStay", level.car2.GetComponentsInChildren<Collider>()[0], loader);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.True(level.truckController.enabled);
         Assert.True(level.truck.GetComponent<Rotation>().enabled);
         Assert.Equal("Trucks", level.truck.tag);
         Assert.False(level.truck1.activeSelf);
         Assert.False(level.up.activeSelf || level.down.activeSelf || level.cambutton.activeSelf);
-        level.Frames(55);
+        Level.Frames(55);
         Assert.False(level.truck.rigidbody.isKinematic);
         Assert.Same(level.truck.transform, level.follow.target);
         // A crash now stops the truck in control, not the Truck1 it replaced.
-        Level.Touch(level.truck, "OnCollisionEnter", Play.Wheel(level, 0), Play.Tagged("Collider"));
+        Level.Touch(level.truck, "OnCollisionEnter", level.Wheel(0), Play.Tagged("Collider"));
         Assert.False(level.truckController.isGameStart);
         Assert.False(level.truckController.carIdle_audio.isPlaying);
     }
@@ -140,16 +140,16 @@ public class JobTests
         Level level = Play.Started();
         PlayerPrefs.SetInt("Score", 1234);
         PlayerPrefs.SetInt("cash_level0", 500);
-        level.Frames(100);
+        Level.Frames(100);
         Level.Touch(level.truck1, "OnCollisionEnter", level.loader.GetComponent<Collider>(), Play.Tagged("Collider"));
         Assert.True(GamePlayScript.isCrashed);
         Assert.Equal(1, Play.Count(level.mainCamera.audio, "Sounds/crash"));
         Assert.NotNull(level.mainCamera.GetComponent<iTween>());
         Assert.False(level.controller.isGameStart);
-        Assert.Equal(900f, Play.Wheel(level, 0).brakeTorque);
+        Assert.Equal(900f, level.Wheel(0).brakeTorque);
         Assert.Equal(0, PlayerPrefs.GetInt("cash_level0"));
         Assert.False(level.cashshow.activeSelf);
-        level.Frames(11);
+        Level.Frames(11);
         Assert.Equal("crashed", Play.Panel(level));
         Assert.Equal("1234", level.cashshow.GetComponent<TextMesh>().text);
         Assert.Equal("2 sec", level.timeshow.GetComponent<TextMesh>().text);
@@ -170,10 +170,10 @@ public class JobTests
         Assert.True(level.next.activeSelf);
         Assert.Equal("1330", level.cashshow.GetComponent<TextMesh>().text);
         Assert.Equal("10 sec", level.timeshow.GetComponent<TextMesh>().text);
-        Assert.Equal(900f, Play.Wheel(level, 0).brakeTorque);
+        Assert.Equal(900f, level.Wheel(0).brakeTorque);
         // A hit after parking doesn't turn the finished level into a crash.
         Level.Touch(level.truck1, "OnCollisionEnter", level.loader.GetComponent<Collider>(), Play.Tagged("Collider"));
-        level.Frames(11);
+        Level.Frames(11);
         Assert.Equal("Completed", Play.Panel(level));
         Assert.Equal(1330, PlayerPrefs.GetInt("cash_level0"));
     }
@@ -183,15 +183,15 @@ public class JobTests
     {
         Level level = Play.Started();
         PlayerPrefs.SetInt("cash_level0", 500);
-        level.Frames(499 * 50);
+        Level.Frames(499 * 50);
         Assert.False(level.gameOverDialogue.activeSelf);
-        level.Frames(60);
+        Level.Frames(60);
         Assert.Equal("timeup", Play.Panel(level));
         Assert.Equal(0, PlayerPrefs.GetInt("cash_level0"));
         Assert.Equal("500 sec", level.timeshow.GetComponent<TextMesh>().text);
-        Assert.Equal(900f, Play.Wheel(level, 0).brakeTorque);
+        Assert.Equal(900f, level.Wheel(0).brakeTorque);
         // The time-up branch leaves isGameOver unset, so only the clock keeps it to one report.
-        level.Frames(500 * 50);
+        Level.Frames(500 * 50);
         Assert.Equal(1, Play.Count(level.mainCamera.audio, "Sounds/fail"));
     }
 
@@ -199,17 +199,17 @@ public class JobTests
     public void PauseMenu_HoldsTheLevelAndResumes()
     {
         Level level = Play.Started();
-        level.Frames(50);
+        Level.Frames(50);
         Play.ClickGui(760, 40);
         Assert.Contains("[Resume]", GUI.drawn);
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Rotation.stopsteer);
-        Assert.Equal(900f, Play.Wheel(level, 0).brakeTorque);
+        Assert.Equal(900f, level.Wheel(0).brakeTorque);
         level.Press(level.ScreenOf(level.gas));
-        Assert.Equal(0f, Play.Wheel(level, 2).motorTorque);
+        Assert.Equal(0f, level.Wheel(2).motorTorque);
         level.Release();
         Play.ClickGui(400, 155);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.DoesNotContain("[Resume]", GUI.drawn);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Rotation.stopsteer);
@@ -217,17 +217,17 @@ public class JobTests
 
         Application.platform = RuntimePlatform.Android;
         Input.keysHeld.Add(KeyCode.Escape);
-        level.Frames(1);
+        Level.Frames(1);
         Input.keysHeld.Clear();
-        level.Frames(1);
+        Level.Frames(1);
         Assert.Contains("[Resume]", GUI.drawn);
         // Once the game is over, the back key opens no pause that would freeze the next scene.
         Play.ClickGui(400, 155);
         Level.Touch(level.truck1, "OnCollisionEnter", level.loader.GetComponent<Collider>(), Play.Tagged("Collider"));
         Input.keysHeld.Add(KeyCode.Escape);
-        level.Frames(1);
+        Level.Frames(1);
         Input.keysHeld.Clear();
-        level.Frames(1);
+        Level.Frames(1);
         Assert.DoesNotContain("[Resume]", GUI.drawn);
         Assert.Equal(1f, Time.timeScale);
     }
@@ -330,7 +330,7 @@ public class JobTests
     {
         Engine.Clear();
         Timer timer = new GameObject("Timer").AddComponent<Timer>();
-        Play.Frames(110);
+        Level.Frames(110);
         Assert.Equal(2, timer.GetElapsedTime());
         Assert.Equal(2.2f, timer.GetElapsedSeconds(), 3);
     }

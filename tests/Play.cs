@@ -19,11 +19,6 @@ static class Play
         return level;
     }
 
-    public static WheelCollider Wheel(Level level, int n)
-    {
-        return level.controller.wheels[n].GetComponent<WheelCollider>();
-    }
-
     public static GameTimer Clock()
     {
         return GameObject.Find("GameTimer(Clone)").GetComponent<GameTimer>();
@@ -34,17 +29,9 @@ static class Play
     /// </summary>
     public static void CompleteAfter(Level level, int seconds)
     {
-        level.Frames(seconds * 50 + 10);
+        Level.Frames(seconds * 50 + 10);
         level.truck.transform.position = new Vector3(60, 0, 0);
-        level.Frames(1);
-    }
-
-    public static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            Engine.PlayFrame();
-        }
+        Level.Frames(1);
     }
 
     public static void Mouse(float x, float y, bool held)

@@ -130,12 +130,12 @@ public class RuleTests
         Play.ClickGui(400, 235);
         Assert.Contains("Restart the level?", GUI.drawn);
         Play.ClickGui(580, 275);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.Contains("[Resume]", GUI.drawn);
         Play.ClickGui(400, 315);
         Assert.Contains("Exit to the main menu?", GUI.drawn);
         Play.ClickGui(580, 275);
-        level.Frames(1);
+        Level.Frames(1);
         Assert.Contains("[Resume]", GUI.drawn);
         Assert.Equal(-1, Application.levelAsked);
         Play.ClickGui(400, 315);
@@ -185,26 +185,26 @@ public class RuleTests
         Application.platform = RuntimePlatform.Android;
         PlayerPrefs.SetInt("fourwheeldrive", 1);
         level.PlayIntro();
-        level.Frames(100);
+        Level.Frames(100);
         Touches(On(level, level.gas, TouchPhase.Began));
-        Assert.Equal(300f, Play.Wheel(level, 0).motorTorque);
-        Assert.Equal(300f, Play.Wheel(level, 3).motorTorque);
+        Assert.Equal(300f, level.Wheel(0).motorTorque);
+        Assert.Equal(300f, level.Wheel(3).motorTorque);
         Touches(On(level, level.gas, TouchPhase.Stationary), On(level, level.gearlevel, TouchPhase.Began));
         Assert.True(level.gearlevel.animation.IsPlaying("GearDownAnimation"));
-        Assert.Equal(-300f, Play.Wheel(level, 1).motorTorque);
+        Assert.Equal(-300f, level.Wheel(1).motorTorque);
         // Past the top pitch the gas stays on; a brake with another finger cuts all four wheels.
         for (int i = 0; i < 45; i++)
         {
             Touches(On(level, level.gas, TouchPhase.Stationary));
         }
         Touches(On(level, level.gas, TouchPhase.Stationary), On(level, level.breakpad, TouchPhase.Began));
-        Assert.Equal(70f, Play.Wheel(level, 0).brakeTorque, 3);
-        Assert.Equal(0f, Play.Wheel(level, 0).motorTorque);
-        Assert.Equal(0f, Play.Wheel(level, 1).motorTorque);
+        Assert.Equal(70f, level.Wheel(0).brakeTorque, 3);
+        Assert.Equal(0f, level.Wheel(0).motorTorque);
+        Assert.Equal(0f, level.Wheel(1).motorTorque);
         Touches();
-        Assert.Equal(0f, Play.Wheel(level, 2).motorTorque);
+        Assert.Equal(0f, level.Wheel(2).motorTorque);
         Touches(On(level, level.breakpad, TouchPhase.Began));
-        Assert.Equal(70f, Play.Wheel(level, 2).brakeTorque, 3);
+        Assert.Equal(70f, level.Wheel(2).brakeTorque, 3);
     }
 
     [Fact]
@@ -213,20 +213,20 @@ public class RuleTests
         Engine.Clear();
         Timer timer = new GameObject("Timer").AddComponent<Timer>();
         timer.SetTimeDuration(1);
-        Play.Frames(30);
+        Level.Frames(30);
         Assert.False(timer.Toggle());
-        Play.Frames(25);
+        Level.Frames(25);
         Assert.True(timer.Toggle());
         Assert.False(timer.Toggle());
-        Play.Frames(52);
+        Level.Frames(52);
         Assert.True(timer.Toggle());
 
         timer.pause();
-        Play.Frames(100);
+        Level.Frames(100);
         Assert.Equal(2, timer.GetElapsedTime());
         Assert.False(timer.Toggle());
         timer.resume();
-        Play.Frames(50);
+        Level.Frames(50);
         Assert.Equal(3, timer.GetElapsedTime());
 
         timer.Increment(1);
@@ -236,7 +236,7 @@ public class RuleTests
         // Moving the start past now, or before the level's load, starts the timer again.
         timer.Increment(10);
         Assert.Equal(0, timer.GetElapsedTime());
-        Play.Frames(100);
+        Level.Frames(100);
         Assert.Equal(2, timer.GetElapsedTime());
         timer.Decrement(10);
         Assert.Equal(0, timer.GetElapsedTime());
@@ -252,9 +252,9 @@ public class RuleTests
         Assert.Equal(1, horse.waypoint);
         Assert.True(horse.animation.IsPlaying("Horse_Idle"));
         Assert.Equal(0f, JobTests.Step(horse.gameObject));
-        Play.Frames(248);
+        Level.Frames(248);
         Assert.Equal(0f, JobTests.Step(horse.gameObject));
-        Play.Frames(2);
+        Level.Frames(2);
         Assert.True(horse.animation.IsPlaying("Horse_Walk"));
         Assert.Equal(0.55f * Time.deltaTime, JobTests.Step(horse.gameObject), 4);
         horse.SendMessage("OnTriggerEnter", null);
