@@ -38,6 +38,8 @@ public class JobTests
         Assert.Equal(0f, level.Wheel(0).motorTorque);
         Assert.True(level.controller.carIdle_audio.pitch > 1.05f);
         level.Release();
+        // Letting go of the button lets go of the gas.
+        Assert.Equal(0f, level.Wheel(2).motorTorque);
         level.Press(level.ScreenOf(level.breakpad));
         Assert.Equal(70f, level.Wheel(3).brakeTorque, 3);
         Assert.Equal(0f, level.Wheel(2).motorTorque);
