@@ -290,22 +290,6 @@ public class CarController : MonoBehaviour
                         }
                     }
 
-                    // A second raycast on release clears gas and brake when the release is over a
-                    // pedal; a release anywhere else is handled after this block.
-                    if (Input.GetMouseButtonUp(0))
-                    {
-                        if (Physics.Raycast(ray, out hit))
-                        {
-                            if (hit.collider.gameObject.name == "Gas" || hit.collider.gameObject.name == "Break")
-                            {
-                                power = 0;
-                                brake = 0;
-                                apply_brakes = false;
-                                apply_gas = false;
-                            }
-                        }
-                    }
-
                     if (Input.GetMouseButtonDown(0))
                     {
 
